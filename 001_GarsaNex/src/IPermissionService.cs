@@ -6,4 +6,6 @@ public interface IPermissionService
     /// Resolves true only when storage access is granted; callers should check it before saving.
     /// </summary>
     Task<bool> RequestStoragePermissions();
+    bool CheckStorageAccess();
+    void RequestStorageAccess();
 }

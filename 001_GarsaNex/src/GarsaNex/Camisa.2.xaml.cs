@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GarsaNex
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Camisa : ContentPage
     {
         /// <summary>
@@ -260,47 +259,6 @@ namespace GarsaNex
                     DependencyService.Get<IPermissionService>().RequestStorageAccess();
                 }
             }
-        }
-
-        async void Btn_Share_Clicked(object sender, EventArgs e)
-        {
-
-
-            var screenshot = CrossScreenshot.Current;
-            // Captures the screen as currently displayed, including any visible controls.
-            var screenshotResult = screenshot.Capture();
-
-            // A new GUID name per share means an earlier file still being read by the share target
-            // is never overwritten.
-            var path = Path.Combine(FileSystem.CacheDirectory, string.Concat(Guid.NewGuid().ToString(), ".jpeg"));
-            File.WriteAllBytes(path, screenshotResult.ToByteArray());
-
-            // The file must exist before the share sheet opens, so it is written first.
-            await Share.RequestAsync(new ShareFileRequest()
-            {
-                Title = "SHARE",
-                File = new ShareFile(path)
-            });
-
-        }
-
-        async void Btn_Save_Clicked(object sender, EventArgs e)
-        {
-
-
-            var screenshot = CrossScreenshot.Current;
-            var screenshotResult = screenshot.Capture();
-            var path = Path.Combine(FileSystem.TemporaryDirectory, string.Concat("", ".jpeg"));
-
-            File.WriteAllBytes(path, screenshotResult.ToByteArray());
-
-        }
-
-        void Btn_Voltar_Clicked(object sender, EventArgs e)
-        {
-            // Goes back to the root page, not only one page back.
-            Navigation.PopToRootAsync();
-
         }
     }
 }

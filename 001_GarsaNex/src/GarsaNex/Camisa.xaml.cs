@@ -438,10 +438,9 @@ namespace GarsaNex
                         var screenshotBytes = await imageService.CaptureScreenshotAsync(); //Tirar o screenshot
 
                         var albumName = "vascao_wpp";
-                        // DateTime.Date has its time part set to midnight, so every save on the
-                        // same UTC day gets the same name. The date text follows the current
-                        // culture's format.
-                        var imageName = $"{albumName}{DateTime.UtcNow.Date}.jpg";
+                        // The UTC day as yyyyMMdd, so every save on the same UTC day gets the
+                        // same name, with no slashes or colons in any culture.
+                        var imageName = $"{albumName}{DateTime.UtcNow.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)}.jpg";
 
                         await imageService.SaveImageToGallery(screenshotBytes, imageName);
                     }

@@ -125,14 +125,18 @@ namespace GarsaNex.Tests
         }
 
         [Fact]
-        public void SaveBelowAndroid10StoresTheDaysImage()
+        public void SaveBelowAndroid10StoresEachImageUnderANameOfItsOwn()
         {
             Environment.SetEnvironmentVariable("GARSANEX_ANDROID_VERSION", "9");
-            Tap("2023", "Preta");
+            Tap("2023", "Branca");
+            Tap("Salvar", "Voltar", "Preta");
             TypeNameAndNumber();
             var happened = Tap("Salvar");
 
-            var image = Path.Combine(pictures, $"vascao_wpp{DateTime.UtcNow:yyyyMMdd}.jpg");
+            var images = Directory.GetFiles(pictures).OrderBy(name => name).ToArray();
+            Assert.Equal(2, images.Length);
+            Assert.All(images, name => Assert.Matches("vascao_wpp\\d{17}\\.jpg$", name));
+            var image = images[1];
             var saved = File.ReadAllText(image);
             Assert.Contains("label \"EDMUNDO\"", saved);
             Assert.Contains("label \"7\"", saved);

@@ -438,9 +438,9 @@ namespace GarsaNex
                         var screenshotBytes = await imageService.CaptureScreenshotAsync(); //Tirar o screenshot
 
                         var albumName = "vascao_wpp";
-                        // The UTC day as yyyyMMdd, so every save on the same UTC day gets the
-                        // same name, with no slashes or colons in any culture.
-                        var imageName = $"{albumName}{DateTime.UtcNow.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)}.jpg";
+                        // The UTC time down to the millisecond, so each save gets a name of its
+                        // own, with no slashes or colons in any culture.
+                        var imageName = $"{albumName}{DateTime.UtcNow.ToString("yyyyMMddHHmmssfff", System.Globalization.CultureInfo.InvariantCulture)}.jpg";
 
                         await imageService.SaveImageToGallery(screenshotBytes, imageName);
                     }

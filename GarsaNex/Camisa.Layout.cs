@@ -1,11 +1,5 @@
-using System;
-using System.IO;
-using System.Linq;
 using MarcTron.Plugin.Controls;
-using Plugin.Screenshot;
-using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace GarsaNex
 {

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using Plugin.Screenshot;
 using MarcTron.Plugin;
-using GarsaNex;
 
 namespace GarsaNex
 {
@@ -384,7 +383,7 @@ namespace GarsaNex
 
                     // Salvar a imagem em um arquivo temporário
                     var tempFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "temp_image.jpg");
-                    System.IO.File.WriteAllBytes(tempFilePath, screenshotBytes);
+                    File.WriteAllBytes(tempFilePath, screenshotBytes);
 
                     // Compartilhar a imagem salva
                     await imageService.ShareImage(tempFilePath, "image/jpeg");

@@ -1,6 +1,3 @@
-using MarcTron.Plugin.Controls;
-using Plugin.Screenshot;
-using Xamarin.Forms;
 using System.Threading.Tasks;
 
 

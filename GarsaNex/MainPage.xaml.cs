@@ -1,5 +1,4 @@
 using MarcTron.Plugin;
-using MarcTron.Plugin.Controls;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -20,15 +19,15 @@ namespace GarsaNex
 
             // Load must precede Show; the interstitial shown right after may not be ready yet on
             // first launch.
-            MarcTron.Plugin.CrossMTAdmob.Current.LoadInterstitial("ca-app-pub-0000000000000000/0000000000");
-            MarcTron.Plugin.CrossMTAdmob.Current.ShowInterstitial();
+            CrossMTAdmob.Current.LoadInterstitial("ca-app-pub-0000000000000000/0000000000");
+            CrossMTAdmob.Current.ShowInterstitial();
 
         }
 
         private void s2024_Clicked(object sender, EventArgs e)
         {
             // Shows the interstitial loaded in the constructor before switching pages.
-            MarcTron.Plugin.CrossMTAdmob.Current.ShowInterstitial();
+            CrossMTAdmob.Current.ShowInterstitial();
             // Assigning MainPage replaces the root rather than pushing, so there is no back
             // navigation to this page.
             Application.Current.MainPage = new Menu(2024);
@@ -36,25 +35,25 @@ namespace GarsaNex
 
         private void s2023_Clicked(object sender, EventArgs e)
         {
-            MarcTron.Plugin.CrossMTAdmob.Current.ShowInterstitial();
+            CrossMTAdmob.Current.ShowInterstitial();
             Application.Current.MainPage = new Menu(2023);
         }
 
         private void s2022_Clicked(object sender, EventArgs e)
         {
-            MarcTron.Plugin.CrossMTAdmob.Current.ShowInterstitial();
+            CrossMTAdmob.Current.ShowInterstitial();
             Application.Current.MainPage = new Menu(2022);
         }
 
         private void s2021_Clicked(object sender, EventArgs e)
         {
-            MarcTron.Plugin.CrossMTAdmob.Current.ShowInterstitial();
+            CrossMTAdmob.Current.ShowInterstitial();
             Application.Current.MainPage = new Menu(2021);
         }
 
         private void s2020_Clicked(object sender, EventArgs e)
         {
-            MarcTron.Plugin.CrossMTAdmob.Current.ShowInterstitial();
+            CrossMTAdmob.Current.ShowInterstitial();
             Application.Current.MainPage = new Menu(2020);
         }
     }

@@ -97,7 +97,7 @@ namespace Xamarin.Essentials
         public static Task RequestAsync(ShareFileRequest request)
         {
             Console.WriteLine($"share sheet: {request.File.FullPath} ({request.File.ContentType})");
-            Console.Write(System.IO.File.ReadAllText(request.File.FullPath));
+            Console.Write(File.ReadAllText(request.File.FullPath));
             return Task.CompletedTask;
         }
     }

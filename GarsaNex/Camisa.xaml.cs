@@ -436,10 +436,9 @@ namespace GarsaNex
 
                         var screenshotBytes = await imageService.CaptureScreenshotAsync(); //Tirar o screenshot
 
-                        var albumName = "vascao_wpp";
                         // The UTC time down to the millisecond, so each save gets a name of its
                         // own, with no slashes or colons in any culture.
-                        var imageName = $"{albumName}{DateTime.UtcNow.ToString("yyyyMMddHHmmssfff", System.Globalization.CultureInfo.InvariantCulture)}.jpg";
+                        var imageName = $"vascao_wpp{DateTime.UtcNow.ToString("yyyyMMddHHmmssfff", System.Globalization.CultureInfo.InvariantCulture)}.jpg";
 
                         await imageService.SaveImageToGallery(screenshotBytes, imageName);
                     }
